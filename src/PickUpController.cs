@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PickUpController : MonoBehaviour
+{
+    public void Drop()
+    {
+        transform.parent = null;
+        gameObject.GetComponent<Rigidbody>().isKinematic = false;
+        gameObject.GetComponent<Shoot>().enabled = false;
+    }
+}
