@@ -13,7 +13,7 @@ public class Shoot : MonoBehaviour
     public AudioSource dropGunMed;
     public AudioSource dropGunHard;
     public AudioSource fire;
-    int bc;
+    int clipSize;
     public int bulletCount;
     float timeStart = 0;
     public float timeLeft;
@@ -24,7 +24,7 @@ public class Shoot : MonoBehaviour
     public bool shotgun;
     private void Start()
     {
-        bc = bulletCount;
+        clipSize = bulletCount;
     }
     void Update()
     {
@@ -90,7 +90,7 @@ public class Shoot : MonoBehaviour
                 if (bulletCount<=0)
                 {
                     gameObject.GetComponent<PickUpController>().Drop();
-                    bulletCount = bc;
+                    bulletCount = clipSize;
                 }
                 else
                     bulletCount--;
