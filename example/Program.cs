@@ -1,4 +1,4 @@
-// The start: plays Unity's part, a frame per line of standard input.
+// Plays Unity's part, a frame per line of standard input.
 using System;
 using System.Linq;
 using System.Reflection;
